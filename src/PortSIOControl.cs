@@ -52,13 +52,9 @@ namespace BradeVel.Drivers.TALVINIA_DMS
 
 			Label lbTxWait = (Label)ControlGet("lbTxWait");
 			NumericUpDown udRetry = (NumericUpDown)ControlGet("udRetry");
-			Label labelProtocolFormat = (Label)ControlGet("lbProtocolFormat");
-			Label labelBCC = (Label)ControlGet("lbBCC");
 			NumericUpDown udTimeout = (NumericUpDown)ControlGet("udTimeout");
 			NumericUpDown udTxWait = (NumericUpDown)ControlGet("udTxWait");
 			Label lbTxWait1 = (Label)ControlGet("lbTxWait1");
-			ComboBox comboProtocolFormat = (ComboBox)ControlGet("cbProtocolFormat");
-			CheckBox checkBCC = (CheckBox)ControlGet("ckBCC");
 			// All three offsets are taken before any move, so dy2 uses the original Tx wait
 			// position. Tx wait takes the timeout slot, protocol takes the retry slot, and BCC
 			// takes the old Tx wait slot.
@@ -72,15 +68,15 @@ namespace BradeVel.Drivers.TALVINIA_DMS
 			MoveControlVertically(udTxWait, dy);
 			MoveControlVertically(lbTxWait, dy);
 			MoveControlVertically(lbTxWait1, dy);
-			MoveControlVertically(labelProtocolFormat, dy1);
-			MoveControlVertically(comboProtocolFormat, dy1);
-			MoveControlVertically(labelBCC, dy2);
-			MoveControlVertically(checkBCC, dy2);
+			MoveControlVertically(lbProtocolFormat, dy1);
+			MoveControlVertically(cbProtocolFormat, dy1);
+			MoveControlVertically(lbBCC, dy2);
+			MoveControlVertically(ckBCC, dy2);
 
 			Button bnDefault = (Button)ControlGet("bnDefault");
 			// The panel ends at the bottom of the BCC checkbox, and the default button sits flush
 			// with that edge.
-			Size = new Size(Size.Width, checkBCC.Location.Y + checkBCC.Size.Height);
+			Size = new Size(Size.Width, ckBCC.Location.Y + ckBCC.Size.Height);
 			bnDefault.Location = new Point(bnDefault.Location.X, Size.Height - bnDefault.Size.Height);
 
 			ResourceManager resStr = new ResourceManager(GetType().Namespace + ".String", System.Reflection.Assembly.GetExecutingAssembly());
