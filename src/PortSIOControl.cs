@@ -39,8 +39,7 @@ namespace BradeVel.Drivers.TALVINIA_DMS
 			ControlInitialize();
 
 			// Replaces the constant caption set in InitializeComponent with the resource text.
-			ResourceManager r = new ResourceManager(typeof(PortSIOControl));
-			lbProtocolFormat.Text = r.GetString("lbProtocol.Text");
+			lbProtocolFormat.Text = new ResourceManager(typeof(PortSIOControl)).GetString("lbProtocol.Text");
 
 			ControlShow("lbStation", false);
 			ControlShow("udStation", false);
@@ -79,7 +78,6 @@ namespace BradeVel.Drivers.TALVINIA_DMS
 			Size = new Size(Size.Width, ckBCC.Location.Y + ckBCC.Size.Height);
 			bnDefault.Location = new Point(bnDefault.Location.X, Size.Height - bnDefault.Size.Height);
 
-			ResourceManager resStr = new ResourceManager(GetType().Namespace + ".String", System.Reflection.Assembly.GetExecutingAssembly());
 			// Retry is hidden, so its title entry is dropped.
 			m_TitleTbl.Remove(string.Format("[sio],{0}", "retry"));
 			m_TitleTbl[string.Format("[sio],{0}", TALVINIA_DMS_PROTOCOL_FORMAT)] = lbProtocolFormat.Text;
