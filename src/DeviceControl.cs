@@ -149,7 +149,7 @@ namespace BradeVel.Drivers.TALVINIA_DMS
 			m_api.GetDefaultAddress(usModel, ucType, ref aADevice);
 			m_api.DeviceItemToString(usModel, aADevice, ref strAddress, bAddressOnly);
 			// Store the default before the base exchange so the dialog loads it.
-			m_api["dev,address"] = (object)strAddress;
+			m_api["dev,address"] = strAddress;
 			return base.DoDataExchange(bSave);
 		}
 	}
